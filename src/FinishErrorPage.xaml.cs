@@ -17,7 +17,7 @@ namespace ZenraRex.Ui
         /// Set by Initialize. The On... methods dereference it, so Initialize must run before any
         /// of them.
         /// </summary>
-        private FinishErrorPageViewModel _model;
+        private Overridden_PageViewModels.FinishErrorPageViewModel _model;
 
         public FinishErrorPage()
         {
@@ -38,7 +38,7 @@ namespace ZenraRex.Ui
         {
             // The overridden view model brings the custom title, the error text and the
             // end-of-install logging to this page.
-            _model = new FinishErrorPageViewModel(mainViewModel);
+            _model = new Overridden_PageViewModels.FinishErrorPageViewModel(mainViewModel);
             DataContext = _model;
         }
 

@@ -15,7 +15,7 @@ namespace ZenraRex.Ui
     [Export(typeof(IBootstrapperPage))]
     public partial class MaintenanceWelcomePage : UserControl, IBootstrapperPage
     {
-        private MaintenanceWelcomePageViewModel _model = null;
+        private Overridden_PageViewModels.MaintenanceWelcomePageViewModel _model = null;
         public MaintenanceWelcomePage()
         {
             //Control built in non-designer-friendly style, so initialize everything here
@@ -46,7 +46,7 @@ namespace ZenraRex.Ui
         public void Initialize(Xeam.VisualInstaller.MainWindowViewModel mainViewModel)
         {
 
-            _model = new MaintenanceWelcomePageViewModel(mainViewModel);
+            _model = new Overridden_PageViewModels.MaintenanceWelcomePageViewModel(mainViewModel);
 
             this._model.Title = BundleVariables.Variables.Program.ShortName + " is already installed";
             this._model.SubTitle = "Would you like to repair or uninstall " + BundleVariables.Variables.Program.ShortName + "?";

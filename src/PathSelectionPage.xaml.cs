@@ -1,12 +1,11 @@
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
-using ZenraRex.Core.BundleVariables;
+using static ZenraRex.Core.BundleVariables;
 using ZenraRex.Ui.Overridden_PageViewModels;
-using EVRALIX.Core.WinformInstall;
+using DSI.Core.WinformInstall;
 using Xeam.Base;
 using Xeam.VisualInstaller;
-using Xeam.VisualInstaller.RebootModelling;
 
 namespace ZenraRex.Ui
 {

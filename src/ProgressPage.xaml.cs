@@ -1,13 +1,12 @@
-using ZenraRex.Core.BundleVariables;
+using static ZenraRex.Core.BundleVariables;
 using ZenraRex.Ui.Overridden_PageViewModels;
 using System;
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
-using EVRALIX.Core.WinformInstall;
+using DSI.Core.WinformInstall;
 using Xeam;
 using Xeam.VisualInstaller;
-using Xeam.VisualInstaller.RebootModelling;
 using Xeam.VisualInstaller.Status;
 
 namespace ZenraRex.Ui

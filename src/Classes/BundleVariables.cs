@@ -8,9 +8,16 @@ namespace ZenraRex.Ui.Classes
     {
         /// <summary>
         /// Static so the page view models can reach the window. Set by SetMainWindow and read by
-        /// ShowDebug, the cancel command and the themed message box.
+        /// ShowDebug, the cancel command and the themed message box. Stored as an object and used
+        /// only in the methods that need the window, so the class also loads where WPF is missing.
         /// </summary>
-        public static MainWindow MainWindow;
+        public static MainWindow MainWindow
+        {
+            get { return (MainWindow)_mainWindow; }
+            set { _mainWindow = value; }
+        }
+
+        private static object _mainWindow;
 
         public BundleVariables(MainWindowViewModel mainWindowViewModel) : base(mainWindowViewModel)
         {
@@ -67,7 +74,13 @@ namespace ZenraRex.Ui.Classes
         {
             // MainWindow must already be set here. Nothing happens outside dev mode or while the
             // debug window is visible.
-            if (Variables.DevMode && !Visibility.Visible.Equals(MainWindow.DebugWindow.Visibility))
+            if (Variables.DevMode)
+                ShowDebugWindow();
+        }
+
+        private static void ShowDebugWindow()
+        {
+            if (!Visibility.Visible.Equals(MainWindow.DebugWindow.Visibility))
             {
                 MainWindow.DebugWindow.Show();
 
@@ -78,6 +91,11 @@ namespace ZenraRex.Ui.Classes
                 MainWindow.Topmost = false;
                 MainWindow.Focus();
             }
+        }
+
+        public static void CloseMainWindow()
+        {
+            MainWindow.Close();
         }
     }
 }

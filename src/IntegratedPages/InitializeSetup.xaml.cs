@@ -46,6 +46,11 @@ namespace ZenraRex.Ui.IntegratedPages
         {
             _model = new InitializeSetupViewModel(mainViewModel);
             this.DataContext = _model;
+
+            // Registers the host's main window, with our debug window to show in dev mode.
+            var mainWindow = (MainWindow)Application.Current.MainWindow;
+            mainWindow.DebugWindow = new DebugWindow();
+            BundleVariables.SetMainWindow(mainWindow);
         }
 
         public bool OnSilentInstall()

@@ -107,7 +107,7 @@ namespace ZenraRex.Ui.IntegratedPages
             : base(mainViewModel)
         {
             //Pass the VM to BootStrapper Variable Class
-            BundleVariables.SetMainWindowViewModel(mainViewModel);
+            Classes.BundleVariables.SetMainWindowViewModel(mainViewModel);
         }
 
         public InitializeSetupViewModel () : this (null)

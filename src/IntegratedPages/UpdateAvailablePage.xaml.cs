@@ -1,12 +1,11 @@
-using ZenraRex.Core.BundleVariables;
+using static ZenraRex.Core.BundleVariables;
 using System;
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
-using EVRALIX.Core.WinformInstall;
+using DSI.Core.WinformInstall;
 using Xeam;
 using Xeam.VisualInstaller;
-using Xeam.VisualInstaller.RebootModelling;
 
 namespace ZenraRex.Ui.IntegratedPages
 {

@@ -4,15 +4,14 @@ using System.Windows;
 using System.Windows.Controls;
 using ZenraRex.Ui.Classes;
 using ZenraRex.Core;
-using ZenraRex.Core.BundleVariables;
+using static ZenraRex.Core.BundleVariables;
 using ZenraRex.Core.Logging;
 using ZenraRex.Ui.Properties;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
-using EVRALIX.Core.WinformInstall;
+using DSI.Core.WinformInstall;
 using Xeam;
 using Xeam.Base.MVVM;
 using Xeam.VisualInstaller;
-using Xeam.VisualInstaller.RebootModelling;
 
 namespace ZenraRex.Ui.IntegratedPages
 {
@@ -125,7 +124,7 @@ namespace ZenraRex.Ui.IntegratedPages
             // nor LogBeginInstallAsync runs. The page is still shown.
             try
             {
-                BundleVariables.ShowDebug();
+                Classes.BundleVariables.ShowDebug();
                 SetupLog.ReportProgress("Progress Window Show", LogLevel.Standard);
                 SetupLog.ReportProgress("Installation Mode [" + InstallationMode + "]", LogLevel.Standard);
                 // Opens the install log record with status INSTALLING, the program, major version,

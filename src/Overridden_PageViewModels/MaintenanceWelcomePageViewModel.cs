@@ -3,7 +3,6 @@ using System.Windows.Input;
 using BundleVariables = ZenraRex.Core.BundleVariables;
 using ZenraRex.Core.Logging;
 using ZenraRex.Ui.Classes;
-using DSI.Core.Infrastructure;
 using DSI.Core.UI.Win;
 using DSI.Core.WinformInstall;
 using Xeam.VisualInstaller;

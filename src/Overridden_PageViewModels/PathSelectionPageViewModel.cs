@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Input;
-using ZenraRex.Core.BundleVariables;
+using static ZenraRex.Core.BundleVariables;
 using ZenraRex.Ui.Classes;
 using ZenraRex.Core.Logging;
 using Xeam;
@@ -82,7 +82,7 @@ namespace ZenraRex.Ui.Overridden_PageViewModels
                 // command is not run.
                 if (parentClass.InstallationMode == Xeam.VisualInstaller.Status.InstallationMode.UNINSTALL)
                 {
-                    BundleVariables.MainWindow.Close();
+                    BundleVariables.CloseMainWindow();
                 }
                 else
                 {

@@ -64,10 +64,10 @@ namespace ZenraRex.Ui.Overridden_PageViewModels
 
                 // In installation mode 5, the window is closed directly instead of running the
                 // base cancel command.
-                var closeWindow = parentClass.InstallationMode == (Status.InstallationMode)5;
+                var closeWindow = parentClass.InstallationMode == (Xeam.VisualInstaller.Status.InstallationMode)5;
                 if (closeWindow)
                 {
-                    BundleVariables.MainWindow.Close();
+                    BundleVariables.CloseMainWindow();
                 }
                 else
                 {

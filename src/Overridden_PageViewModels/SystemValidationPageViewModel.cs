@@ -6,13 +6,12 @@ using System.Globalization;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
-using ZenraRex.Core.BundleVariables;
+using static ZenraRex.Core.BundleVariables;
 using ZenraRex.Core.Logging;
 using ZenraRex.Ui.Classes;
 using Xeam;
 using Xeam.Base.MVVM;
 using Xeam.VisualInstaller;
-using Xeam.VisualInstaller.RebootModelling;
 using Xeam.VisualInstaller.Status;
 using Model = Xeam.VisualInstaller.Model;
 
