@@ -91,6 +91,19 @@ namespace ZenraRex.Ui.Tests
                 Assert.Equal(InstallationMode.UNINSTALL, host.InstallationMode);
                 Assert.Equal(2, host.PageIndex);
             }
+
+            // While the program runs, both are refused before any begin record; the message box
+            // itself needs WPF, which the tests do not have.
+            var names = Variables.Program;
+            Variables.Program = new ZenraRex.Core.ProgramNames { ShortName = "Rex", DisplayName = System.Diagnostics.Process.GetCurrentProcess().ProcessName };
+            using (var log = new LogCapture())
+            {
+                Record.Exception(() => model.RepairCommand.Execute(null));
+                Record.Exception(() => model.UninstallCommand.Execute(null));
+                Assert.False(log.Has("Status ["));
+                Assert.Equal(2, host.PageIndex);
+            }
+            Variables.Program = names;
         }
 
         [Fact]

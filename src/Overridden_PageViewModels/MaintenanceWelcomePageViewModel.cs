@@ -24,12 +24,12 @@ namespace ZenraRex.Ui.Overridden_PageViewModels
             {
                 //Save status for logging
                 BundleVariables.Variables.LastScreenStatus = "Repair";
-                SetupLog.LogBeginInstallAsync(WinFormInstallStatus.REPAIR, BundleVariables.Variables.Program, BundleVariables.Variables.SoftwareMajorVersion, BundleVariables.Variables.SoftwareBuild, BundleVariables.Variables.OSVersion.ToString());
                 if (DSI.Core.UI.Win.Common.ProcessIsRunning(BundleVariables.Variables.Program.DisplayName))
                 {
                     Classes.Common.ShowThemedMessageBox(BundleVariables.Variables.Program.ShortName + " must be closed before it can be repaired.");
                     return;
                 }
+                SetupLog.LogBeginInstallAsync(WinFormInstallStatus.REPAIR, BundleVariables.Variables.Program, BundleVariables.Variables.SoftwareMajorVersion, BundleVariables.Variables.SoftwareBuild, BundleVariables.Variables.OSVersion.ToString());
                 
                 baseCommand.Execute(null);
                 
@@ -49,12 +49,12 @@ namespace ZenraRex.Ui.Overridden_PageViewModels
             {
 
                 BundleVariables.Variables.LastScreenStatus = "Uninstall";
-                SetupLog.LogBeginInstallAsync(WinFormInstallStatus.UNINSTALL, BundleVariables.Variables.Program, BundleVariables.Variables.SoftwareMajorVersion, BundleVariables.Variables.SoftwareBuild, BundleVariables.Variables.OSVersion.ToString());
                 if (DSI.Core.UI.Win.Common.ProcessIsRunning(BundleVariables.Variables.Program.DisplayName))
                 {
                     Classes.Common.ShowThemedMessageBox(BundleVariables.Variables.Program.ShortName + " must be closed before it can be uninstalled.");
                     return;
                 }
+                SetupLog.LogBeginInstallAsync(WinFormInstallStatus.UNINSTALL, BundleVariables.Variables.Program, BundleVariables.Variables.SoftwareMajorVersion, BundleVariables.Variables.SoftwareBuild, BundleVariables.Variables.OSVersion.ToString());
                 baseCommand.Execute(null);
 
             }
