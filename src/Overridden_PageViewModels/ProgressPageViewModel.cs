@@ -43,10 +43,9 @@ namespace ZenraRex.Ui.Overridden_PageViewModels
 
         public bool OnBeforeShowPage()
         {
-            var emptyGuid = Guid.Empty;
             // An empty install GUID means no begin record exists yet. So one is sent here with
             // INSTALLING_AFTER_RESTART status.
-            if (emptyGuid.Equals(SetupLog.GetInstallGuid()))
+            if (Guid.Empty.Equals(SetupLog.GetInstallGuid()))
             {
                 SetupLog.LogBeginInstallAsync(WinFormInstallStatus.INSTALLING_AFTER_RESTART,
                     Core.BundleVariables.Variables.Program, Core.BundleVariables.Variables.SoftwareMajorVersion, Core.BundleVariables.Variables.SoftwareBuild, Core.BundleVariables.Variables.OSVersion.ToString());
@@ -62,10 +61,9 @@ namespace ZenraRex.Ui.Overridden_PageViewModels
                 // The cancellation is logged before either branch runs.
                 SetupLog.LogEndInstallAsync(WinFormInstallStatus.CANCELLED_BY_USER, "");
 
-                // In installation mode 5, the window is closed directly instead of running the
-                // base cancel command.
-                var closeWindow = parentClass.InstallationMode == (Xeam.VisualInstaller.Status.InstallationMode)5;
-                if (closeWindow)
+                // During uninstall, the window is closed directly instead of running the base
+                // cancel command.
+                if (parentClass.InstallationMode == Xeam.VisualInstaller.Status.InstallationMode.UNINSTALL)
                 {
                     BundleVariables.CloseMainWindow();
                 }
