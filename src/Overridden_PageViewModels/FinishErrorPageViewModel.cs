@@ -31,10 +31,9 @@ namespace ZenraRex.Ui.Overridden_PageViewModels
             {
                 // Always shows the generic support text built from the program name and support
                 // phone. Values set go to base only.
-                var defaultErrorMessage = string.Format(
+                return string.Format(
                     "An unexpected error occurred while installing {0}.  Please contact our Customer Support team at {1} for assistance.",
                     Core.BundleVariables.Variables.Program.ShortName, Core.BundleVariables.Variables.SupportPhone);
-                return defaultErrorMessage;
             }
             set { base.ErrorMessage = value; }
         }

@@ -33,13 +33,9 @@ namespace ZenraRex.Ui.Overridden_PageViewModels
         {
             get
             {
-                string value = base.PathValidationError;
-
                 // Only this exact success sentence is rewritten. Any other validation message
                 // passes through unchanged.
-                value = value.Replace("The installation destination that's been selected will work.", Variables.Program.ShortName + " can be installed to the selected destination.");
-
-                return value;
+                return base.PathValidationError.Replace("The installation destination that's been selected will work.", Variables.Program.ShortName + " can be installed to the selected destination.");
             }
         }
 
@@ -54,18 +50,18 @@ namespace ZenraRex.Ui.Overridden_PageViewModels
             {
                 // The generic parent goes through dynamic, so a parent of any other runtime type
                 // fails here at run time, not at compile time.
-                PathSelectionPageViewModel myClass = (dynamic)parentClass;
+                PathSelectionPageViewModel pageViewModel = (dynamic)parentClass;
                 string installLocationResult = Common.SelectFolderForSaving(Variables.Program.ShortName);
 
                 // An empty or blank dialog result, such as a cancelled dialog, keeps the current
                 // InstallDir.
                 if (!string.IsNullOrWhiteSpace(installLocationResult))
                 {
-                    myClass.InstallDir = installLocationResult;
+                    pageViewModel.InstallDir = installLocationResult;
                 }
 
                 // Records the folder in effect after the dialog, even when it did not change.
-                Variables.LastScreenStatus = myClass.InstallDir;
+                Variables.LastScreenStatus = pageViewModel.InstallDir;
             }
 
             protected override bool CanExecute<T>(T parentClass, ICommand baseCommand)
