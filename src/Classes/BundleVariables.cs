@@ -38,11 +38,11 @@ namespace ZenraRex.Ui.Classes
         /// Acts only while no view model is stored and the argument is non-null. That guard stops
         /// the handlers below from being attached twice.
         /// </summary>
-        public static void SetMainWindowViewModel(MainWindowViewModel mainWindow)
+        public static void SetMainWindowViewModel(MainWindowViewModel mainWindowViewModel)
         {
-            if (MainWindowViewModel == null && mainWindow != null)
+            if (MainWindowViewModel == null && mainWindowViewModel != null)
             {
-                MainWindowViewModel = mainWindow;
+                MainWindowViewModel = mainWindowViewModel;
                 _instance = new BundleVariables(MainWindowViewModel);
 
                 SetEventHandlersForBootstrapper();
